@@ -70,6 +70,8 @@ namespace PokemonPartyCapture
         {
             SpecifyRectWindow specifyRectWindow = new SpecifyRectWindow();
             specifyRectWindow.Owner = this;
+            // The size window's text boxes bind to this window's place and size.
+            specifyRectWindow.DataContext = this;
             // Show is modeless, and Owner keeps the size window above this one.
             specifyRectWindow.Show();
         }

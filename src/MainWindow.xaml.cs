@@ -270,6 +270,11 @@ namespace PokemonPartyCapture
         {
             var enemyPartyPositionWindow = new CapturePositionWindow(Properties.Resources.StringEnemyPartyPosition) { DataContext = ppcCanvas.CaptureRect };
             enemyPartyPositionWindow.ShowDialog();
+
+            // The place the window covers when it closes becomes the capture rectangle, and the
+            // settings that Capture reads follow it.
+            ppcCanvas.CaptureRect = new Rect(enemyPartyPositionWindow.Left, enemyPartyPositionWindow.Top, enemyPartyPositionWindow.Width, enemyPartyPositionWindow.Height);
+            SaveAllRectSettings();
         }
 
         private void Window_Closing(object sender, CancelEventArgs e)
@@ -299,7 +304,8 @@ namespace PokemonPartyCapture
             Properties.Settings.Default.MainWindowRectX = Left;
             Properties.Settings.Default.MainWindowRectY = Top;
             Properties.Settings.Default.MainWindowRectWidth = Width;
-            Properties.Settings.Default.MainWindowRectHeight = Height;
+            // The canvas height leaves out the 100 that the hover controls add.
+            Properties.Settings.Default.MainWindowRectHeight = ppcCanvas.CanvasHeight;
 
             Properties.Settings.Default.MyPartyWindowRectX = myPartyWindow.Left;
             Properties.Settings.Default.MyPartyWindowRectY = myPartyWindow.Top;
@@ -352,6 +358,9 @@ namespace PokemonPartyCapture
                 DataContext = myPartyWindow.ppcCanvas.CaptureRect
             };
             myPartyPositionWindow.ShowDialog();
+
+            myPartyWindow.ppcCanvas.CaptureRect = new Rect(myPartyPositionWindow.Left, myPartyPositionWindow.Top, myPartyPositionWindow.Width, myPartyPositionWindow.Height);
+            SaveAllRectSettings();
         }
 
         private void MenuClose_Click(object sender, RoutedEventArgs e)
@@ -453,6 +462,7 @@ namespace PokemonPartyCapture
             // grids show only the party images.
             Height = ppcCanvas.CanvasHeight;
             hiddenMenuGrid.Visibility = Visibility.Hidden;
+            ppcCanvas.hiddenControlGrid.Visibility = Visibility.Hidden;
 
             myPartyWindow.Height = myPartyWindow.ppcCanvas.CanvasHeight;
             myPartyWindow.ppcCanvas.hiddenControlGrid.Visibility = Visibility.Hidden;

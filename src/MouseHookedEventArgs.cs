@@ -14,6 +14,22 @@ namespace PokemonPartyCapture
        MouseHookedEventArgs e);
 
     /// <summary>
+    /// マウスフックで受け取ったイベントの情報
+    /// </summary>
+    public class MouseHookedEventArgs : EventArgs
+    {
+        /// <summary>
+        /// 発生したイベントの種類
+        /// </summary>
+        public MouseMessage Message { get; }
+
+        internal MouseHookedEventArgs(MouseMessage message)
+        {
+            Message = message;
+        }
+    }
+
+    /// <summary>
     /// ホイールの回転方向
     /// </summary>
     public enum WheelDirection
@@ -45,6 +61,30 @@ namespace PokemonPartyCapture
         Wheel = 0x020A,   // ホイール回転
         XDown = 0x020B,   // X ボタン押下
         XUp = 0x020C,     // X ボタン開放
+    }
+
+    /// <summary>
+    /// ホイールの回転量(4バイト)
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 4)]
+    internal struct WheelData
+    {
+    }
+
+    /// <summary>
+    /// 押されたXボタン(4バイト)
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 4)]
+    internal struct XButtonData
+    {
+    }
+
+    /// <summary>
+    /// イベントのフラグ(4バイト)
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 4)]
+    internal struct MouseStateFlag
+    {
     }
 
     /// <summary>

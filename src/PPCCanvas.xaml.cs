@@ -42,6 +42,9 @@ namespace PokemonPartyCapture
                 { PokeModeEnum.NumberCircle,Properties.Resources.StringModeNumberCircle},
                 { PokeModeEnum.None,Properties.Resources.StringModeNone},
             };
+            // The mode list's binding resolved while InitializeComponent ran, so it is told that
+            // the dictionary is filled.
+            this.NotifiyPropertyChanged(nameof(this.PokeModeDictionary));
         }
 
         /// <summary>
@@ -201,25 +204,29 @@ namespace PokemonPartyCapture
             }
 
             var position = e.GetPosition(this.canvasOption);
+            // PenColor is stored as a System.Drawing.Color, like the trigger colours, so that the
+            // settings load where WPF is absent.
+            var storedColor = Properties.Settings.Default.PenColor;
+            var penColor = Color.FromArgb(storedColor.A, storedColor.R, storedColor.G, storedColor.B);
             if (mode == PokeModeEnum.OX)
             {
-                this.DrawCircle(position.X, position.Y, Properties.Settings.Default.PenColor);
+                this.DrawCircle(position.X, position.Y, penColor);
             }
             else if (mode == PokeModeEnum.CheckCircle)
             {
-                this.DrawCheck(position.X, position.Y, Properties.Settings.Default.PenColor);
+                this.DrawCheck(position.X, position.Y, penColor);
             }
             else if (mode == PokeModeEnum.CheckCross)
             {
-                this.DrawCheck(position.X, position.Y, Properties.Settings.Default.PenColor);
+                this.DrawCheck(position.X, position.Y, penColor);
             }
             else if (mode == PokeModeEnum.NumberCross)
             {
-                this.DrawNumber(position.X, position.Y, Properties.Settings.Default.PenColor);
+                this.DrawNumber(position.X, position.Y, penColor);
             }
             else if (mode == PokeModeEnum.NumberCircle)
             {
-                this.DrawNumber(position.X, position.Y, Properties.Settings.Default.PenColor);
+                this.DrawNumber(position.X, position.Y, penColor);
             }
         }
 
