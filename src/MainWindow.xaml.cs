@@ -365,10 +365,7 @@ namespace PokemonPartyCapture
 
         private void MenuClose_Click(object sender, RoutedEventArgs e)
         {
-            // The canvas height is stored instead of Height, because the window may be enlarged by
-            // 100 while the mouse is over it.
-            Properties.Settings.Default.MainWindowRectHeight = (int)ppcCanvas.CanvasHeight;
-
+            // Window_Closing stores the window rectangles, the height without the hover addition.
             Close();
         }
 
