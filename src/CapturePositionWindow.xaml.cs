@@ -28,7 +28,7 @@ namespace PokemonPartyCapture
             // 表示内容
             textBlockTitle.Text = title;
             // The first entry comes from the saved settings, ahead of the fixed sizes.
-            sizes.Add(new System.Windows.Size(Settings.Default.ScreenRectWidth, Settings.Default.ScreenRectWidth));
+            sizes.Add(new System.Windows.Size(Settings.Default.ScreenRectWidth, Settings.Default.ScreenRectHeight));
             // Scales 1920x1080 down in steps of 0.1, so 0.8 gives 1536x864.
             for (double i = 1.0; i >= 0.5; i -= 0.1)
             {

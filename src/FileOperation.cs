@@ -86,12 +86,14 @@ namespace PokemonPartyCapture
         {
             // Fields are not zero-padded, so a single-digit month or minute takes one character.
             // Two saves in the same second get the same name and the second overwrites the first.
-            return DateTime.Now.Year.ToString() + "-" +
-                DateTime.Now.Month.ToString() + "-" +
-                DateTime.Now.Day.ToString() + "-" +
-                DateTime.Now.Hour.ToString() + "-" +
-                DateTime.Now.Minute.ToString() + "-" +
-                DateTime.Now.Second.ToString();
+            // All fields come from one reading of the clock.
+            var now = DateTime.Now;
+            return now.Year.ToString() + "-" +
+                now.Month.ToString() + "-" +
+                now.Day.ToString() + "-" +
+                now.Hour.ToString() + "-" +
+                now.Minute.ToString() + "-" +
+                now.Second.ToString();
         }
 
         public static string GetFullPath(string folder, string fileName = null, string extension = null)
@@ -140,6 +142,9 @@ namespace PokemonPartyCapture
                 if (bitmapHeight < bitmapSource2.Height) bitmapHeight = bitmapSource2.Height;
                 bitmapWidth = bitmapSource1.Width + bitmapSource2.Width;
             }
+            // The two GDI+ copies are released once they are drawn into the composite.
+            using (bitmap1)
+            using (bitmap2)
             using (var compositeBitmap = new Bitmap((int)bitmapWidth, (int)bitmapHeight, System.Drawing.Imaging.PixelFormat.Format32bppArgb))
             using (var g = Graphics.FromImage(compositeBitmap))
             {

@@ -216,8 +216,10 @@ namespace PokemonPartyCapture
                 if (Properties.Settings.Default.IsAutoSave && isSave)
                 {
                     // This saves the previous capture before the new one overwrites the canvases.
-                    // isSave limits it to a capture that has been made and not yet discarded.
-                    SaveImage(Name);
+                    // isSave is set by a capture and cleared by a save in mixed mode. Each party is
+                    // named, so with mixed mode off both shown images are written.
+                    SaveImage(Properties.Resources.StringEnemyParty);
+                    if (myPartyWindow.Visibility == Visibility.Visible) SaveImage(Properties.Resources.StringMyParty);
                 }
                 // This marks the capture about to be taken as one the next auto-save or window
                 // close should write out.
@@ -281,7 +283,8 @@ namespace PokemonPartyCapture
         {
             if (Properties.Settings.Default.IsAutoSave && isSave)
             {
-                SaveImage(Name);
+                SaveImage(Properties.Resources.StringEnemyParty);
+                if (myPartyWindow.Visibility == Visibility.Visible) SaveImage(Properties.Resources.StringMyParty);
             }
 
             // This stores the language picked in the combo box. It takes effect through the
@@ -480,6 +483,9 @@ namespace PokemonPartyCapture
                 {
                     FileOperation.SaveImage(imageE, imageMy, FileOperation.GetFullPath(Properties.Resources.StringEnemyParty));
                 }
+
+                // The file holds everything captured, so no later auto-save writes it again.
+                isSave = false;
             }
             else
             {
@@ -630,6 +636,7 @@ namespace PokemonPartyCapture
             catch (Exception exp)
             {
                 Console.WriteLine(exp);
+                MessageBox.Show(exp.Message);
             }
         }
 
