@@ -44,7 +44,7 @@ namespace PokemonPartyCapture
             };
             // The mode list's binding resolved while InitializeComponent ran, so it is told that
             // the dictionary is filled.
-            this.NotifiyPropertyChanged(nameof(this.PokeModeDictionary));
+            this.NotifyPropertyChanged(nameof(this.PokeModeDictionary));
         }
 
         /// <summary>
@@ -530,7 +530,7 @@ namespace PokemonPartyCapture
 
         }
 
-        void NotifiyPropertyChanged(String propertyName)
+        void NotifyPropertyChanged(String propertyName)
         {
             this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
