@@ -58,7 +58,7 @@ namespace PokemonPartyCapture
             // Accepted capture intervals run from 350 to 600 ms inclusive. Anything else, such as
             // 100, is replaced with the default declared in the settings metadata rather than
             // kept.
-            if (Properties.Settings.Default.CaptureTime < 350 || 600 < Properties.Settings.Default.CaptureTime)
+            if (Properties.Settings.Default.CaptureTime < Constants.CaptureTimeMinimum || Constants.CaptureTimeMaximum < Properties.Settings.Default.CaptureTime)
             {
                 Properties.Settings.Default.CaptureTime = int.Parse(Properties.Settings.Default.Properties["CaptureTime"].DefaultValue.ToString());
             }
@@ -436,7 +436,7 @@ namespace PokemonPartyCapture
             ppcCanvas.CanvasHeight = Height;
             // The window grows by 100 to make room for the menu and controls shown on hover.
             // CanvasHeight keeps the size without them.
-            Height = ppcCanvas.CanvasHeight + 100;
+            Height = ppcCanvas.CanvasHeight + Constants.HiddenControlGrid;
             ppcCanvas.hiddenControlGrid.Visibility = Visibility.Visible;
             hiddenMenuGrid.Visibility = Visibility.Visible;
         }
@@ -622,7 +622,7 @@ namespace PokemonPartyCapture
                         {
                             // The updater gets the app URL, the app name and the current version
                             // as space-separated arguments. This window then closes.
-                            Process.Start("Updater.exe", Properties.Resources.StringAppUrl + " " + Properties.Resources.StringAppName + " " + nowVersion);
+                            Process.Start(Constants.UpdaterName, Properties.Resources.StringAppUrl + " " + Properties.Resources.StringAppName + " " + nowVersion);
 
                             Close();
                         }
