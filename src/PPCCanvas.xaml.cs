@@ -59,19 +59,17 @@ namespace PokemonPartyCapture
             {
                 using (var g = System.Drawing.Graphics.FromImage(bmp))
                 {
-                    var hBitmap = bmp.GetHbitmap();
                     g.CopyFromScreen((Int32)rect.Left, (Int32)rect.Top, Properties.Settings.Default.PartyMargin, Properties.Settings.Default.PartyMargin, new System.Drawing.Size((Int32)rect.Width, (Int32)rect.Height));
 
                     // The HBITMAP is taken after CopyFromScreen so it holds the captured pixels;
                     // an HBITMAP is a copy made at the time of the call.
                     var hBitmapCaptured = bmp.GetHbitmap();
-                    // CreateBitmapSourceFromHBitmap copies the pixels, so both GDI handles can be
+                    // CreateBitmapSourceFromHBitmap copies the pixels, so the GDI handle can be
                     // deleted right after without affecting the displayed image.
                     var bitmapSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmapCaptured, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
                     this.imageCapture.Source = bitmapSource;
                     // GetHbitmap allocates a GDI object that the garbage collector does not
-                    // release; each must go through DeleteObject or every capture leaks one.
-                    DeleteObject(hBitmap);
+                    // release; it must go through DeleteObject or every capture leaks one.
                     DeleteObject(hBitmapCaptured);
                 }
             }
@@ -105,7 +103,7 @@ namespace PokemonPartyCapture
         /// </summary>
         public void ChangeWindowSize(Rect rect)
         {
-            if (Properties.Settings.Default.IsAutoSize == true)
+            if (Properties.Settings.Default.IsAutoSize)
             {
                 var window = System.Windows.Window.GetWindow(this);
                 // The chrome size is measured from the current layout, so this assumes the window
