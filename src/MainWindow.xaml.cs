@@ -467,7 +467,7 @@ namespace PokemonPartyCapture
             myPartyWindow.Height = myPartyWindow.ppcCanvas.CanvasHeight;
             myPartyWindow.ppcCanvas.hiddenControlGrid.Visibility = Visibility.Hidden;
 
-            var imageE = FileOperation.GridToBitmap(ppcCanvas.gridMain);
+            var imageEnemy = FileOperation.GridToBitmap(ppcCanvas.gridMain);
             var imageMy = FileOperation.GridToBitmap(myPartyWindow.ppcCanvas.gridMain);
 
             // パーティ解析をしていない場合はそれぞれを保存
@@ -477,11 +477,11 @@ namespace PokemonPartyCapture
                 // saved alone. Otherwise both images go into one file named for the enemy party.
                 if (myPartyWindow.Visibility == Visibility.Hidden)
                 {
-                    FileOperation.SaveImage(imageE, FileOperation.GetFullPath(Properties.Resources.StringEnemyParty));
+                    FileOperation.SaveImage(imageEnemy, FileOperation.GetFullPath(Properties.Resources.StringEnemyParty));
                 }
                 else
                 {
-                    FileOperation.SaveImage(imageE, imageMy, FileOperation.GetFullPath(Properties.Resources.StringEnemyParty));
+                    FileOperation.SaveImage(imageEnemy, imageMy, FileOperation.GetFullPath(Properties.Resources.StringEnemyParty));
                 }
 
                 // The file holds everything captured, so no later auto-save writes it again.
@@ -492,7 +492,7 @@ namespace PokemonPartyCapture
                 // Any name other than the enemy party string saves the my-party image.
                 if (windowName == Properties.Resources.StringEnemyParty)
                 {
-                    FileOperation.SaveImage(imageE, FileOperation.GetFullPath(Properties.Resources.StringEnemyParty));
+                    FileOperation.SaveImage(imageEnemy, FileOperation.GetFullPath(Properties.Resources.StringEnemyParty));
                 }
                 else
                 {
